@@ -20,7 +20,10 @@ namespace nCrunch.Common
     /// <summary>
     /// A project file's build XML as read from the file.
     /// </summary>
-    public record BuildXml(string Content, FilePath SourceFile = null);
+    public record BuildXml(string Content, FilePath SourceFile = null)
+    {
+        public override string ToString() => $"BuildXml {{ {Content?.Length ?? 0} characters }}";
+    }
 }
 
 namespace nCrunch.Compiler

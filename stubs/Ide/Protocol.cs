@@ -2,6 +2,7 @@
 // backend to the front end, and the root model whose serializers the plugin's model registers.
 using System;
 using System.Collections.Generic;
+using JetBrains.Collections.Viewable;
 using JetBrains.Rd;
 using JetBrains.Rd.Base;
 using JetBrains.Rd.Impl;
@@ -49,6 +50,16 @@ namespace JetBrains.Rider.Model
                 extension.Bind(_serializers, peerExtension);
                 return extension;
             }
+        }
+
+        /// <summary>
+        /// A signal of an extension on this end by its key, for the side that has no method or
+        /// property of its own for it, as the IDE's model of the same definition has.
+        /// </summary>
+        public ISignal<T> GetSignal<T>(string extensionName, string key)
+        {
+            lock (_lock)
+                return (ISignal<T>) _extensions[extensionName].BindableChildren.Find(c => c.Key == key).Value;
         }
     }
 

@@ -13,7 +13,7 @@ namespace JetBrains.Rd.Base
 {
     public abstract class RdExtBase : IPrintable
     {
-        protected readonly List<KeyValuePair<string, object>> BindableChildren = new List<KeyValuePair<string, object>>();
+        protected internal readonly List<KeyValuePair<string, object>> BindableChildren = new List<KeyValuePair<string, object>>();
 
         protected abstract long SerializationHash { get; }
 
