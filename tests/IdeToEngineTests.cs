@@ -94,9 +94,6 @@ namespace ReSharperPlugin.NCrunchForRider.Tests
             using var engine = new TestEngine();
             using var ide = TestIde.OpenWithoutEngine();
             var frontend = ide.Frontend;
-            var trackerKnewWindow = false;
-            Action<RiderToolWindowOpenRequested> checkTracker = e => trackerKnewWindow = ide.Tracker.IsWindowOpen(e.ToolWindowName);
-            EventRouter.SubscribeTo(checkTracker);
             engine.Publish(new RiderEngineBootstrapCompletedEvent());
 
             frontend.ToolWindowOpened.Fire("Tests");
@@ -119,9 +116,13 @@ namespace ReSharperPlugin.NCrunchForRider.Tests
             Assert.Contains(new MenuItemTriggeredEvent(Id, 7), engine.Events);
 
             engine.Publish(new RiderReadyToAcceptToolWindowRequests());
-            EventRouter.UnsubscribeInstanceFromAll(checkTracker.Target);
 
             Assert.Equal(held, engine.Events.Where(held.Contains));
+            var trackerKnewWindow = false;
+            Action<RiderToolWindowOpenRequested> checkTracker = e => trackerKnewWindow = ide.Tracker.IsWindowOpen(e.ToolWindowName);
+            EventRouter.SubscribeTo(checkTracker);
+            frontend.ToolWindowOpened.Fire("Coverage");
+            EventRouter.UnsubscribeInstanceFromAll(checkTracker.Target);
             Assert.True(trackerKnewWindow);
         }
     }

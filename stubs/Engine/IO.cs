@@ -51,7 +51,7 @@ namespace nCrunch.Common.IO
 
         public override string ToString() => AbsolutePath;
 
-        internal static StringComparison PathComparison => OperatingSystem.IsWindows() ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+        private static StringComparison PathComparison => OperatingSystem.IsWindows() ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
 
         private static StringComparer PathComparer => OperatingSystem.IsWindows() ? StringComparer.OrdinalIgnoreCase : StringComparer.Ordinal;
     }
@@ -68,7 +68,5 @@ namespace nCrunch.Common.IO
         public static DirectoryPath FromAbsolutePath(string path) => new DirectoryPath(Path.GetFullPath(path));
 
         public FilePath GetFile(string name) => FilePath.FromAbsoluteOrRelativePath(name, this);
-
-        public override string ToString() => AbsolutePath;
     }
 }

@@ -18,8 +18,6 @@ namespace JetBrains.ProjectModel
         public string FullPath { get; }
 
         public string FileAccessPath => FullPath;
-
-        public override string ToString() => FullPath;
     }
 
     public interface IProjectModelElement

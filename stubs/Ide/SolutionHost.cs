@@ -26,13 +26,13 @@ namespace JetBrains.IdeHost
 
         private SolutionHost(string solutionFilePath)
         {
-            (Backend, Frontend) = ProtocolSolution.CreateConnectedEnds();
-            Solution = new HostSolution(solutionFilePath, Backend);
+            ProtocolSolution backend;
+            (backend, Frontend) = ProtocolSolution.CreateConnectedEnds();
+            Solution = new HostSolution(solutionFilePath, backend);
             Toolset = new RiderSolutionToolset { HostChoice = BuildTool.FindSdkMSBuild() };
         }
 
         public ISolution Solution { get; }
-        public ProtocolSolution Backend { get; }
         public ProtocolSolution Frontend { get; }
         public Lifetime Lifetime => _lifetimeDefinition.Lifetime;
         public ChangeManager ChangeManager { get; } = new ChangeManager();
