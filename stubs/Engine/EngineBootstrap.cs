@@ -21,7 +21,7 @@ namespace nCrunch.RiderIntegration
             if (!Directory.Exists(Path.GetDirectoryName(database.AbsolutePath)))
                 return null;
             var engine = new RiderRemoteBootstrap(onError, onExit);
-            engine.Bootstrap();
+            EventRouter.Publish(new RiderEngineBootstrapCompletedEvent());
             return engine;
         }
     }
@@ -31,7 +31,6 @@ namespace nCrunch.RiderIntegration
         private readonly Action<string> _onError;
         private readonly Action _onExit;
         private volatile bool _fullyLoaded;
-        private bool _bootstrapped;
 
         internal RiderRemoteBootstrap(Action<string> onError, Action onExit)
         {
@@ -41,17 +40,9 @@ namespace nCrunch.RiderIntegration
             EventRouter.SubscribeTo<RiderSolutionIsFullyLoaded>(_ => _fullyLoaded = true);
             EventRouter.SubscribeTo<RiderBuildEngineChangedEvent>(_ => _fullyLoaded = true);
             EventRouter.SubscribeTo<VsColorSchemeChangedEvent>(_ => guarded(() => EventRouter.Publish(new UIColorsChangedEvent())));
-            EventRouter.SubscribeTo<RiderMainWindowEventHandleReceivedEvent>(_ => guarded(() =>
-            {
-                if (_bootstrapped)
-                    EventRouter.Publish(new RiderReadyToAcceptToolWindowRequests());
-            }));
-        }
-
-        internal void Bootstrap()
-        {
-            _bootstrapped = true;
-            EventRouter.Publish(new RiderEngineBootstrapCompletedEvent());
+            // It has bootstrapped by the time anything reaches it, so the main window is all that
+            // tool windows wait for.
+            EventRouter.SubscribeTo<RiderMainWindowEventHandleReceivedEvent>(_ => guarded(() => EventRouter.Publish(new RiderReadyToAcceptToolWindowRequests())));
         }
 
         public bool IsSolutionFullyLoaded() => _fullyLoaded;
