@@ -53,8 +53,11 @@ namespace JetBrains.Rd.Impl
         public static void WriteInt(SerializationCtx ctx, UnsafeWriter writer, int value) => writer.Write(value);
         public static long ReadLong(SerializationCtx ctx, UnsafeReader reader) => reader.ReadLong();
         public static void WriteLong(SerializationCtx ctx, UnsafeWriter writer, long value) => writer.Write(value);
-        public static double[] ReadDoubleArray(SerializationCtx ctx, UnsafeReader reader) => SerializersEx.Array<double>((_, r) => r.ReadDouble())(ctx, reader);
-        public static void WriteDoubleArray(SerializationCtx ctx, UnsafeWriter writer, double[] value) => SerializersEx.Array<double>((_, w, v) => w.Write(v))(ctx, writer, value);
+        public static double[] ReadDoubleArray(SerializationCtx ctx, UnsafeReader reader) => ReadDoubles(ctx, reader);
+        public static void WriteDoubleArray(SerializationCtx ctx, UnsafeWriter writer, double[] value) => WriteDoubles(ctx, writer, value);
+
+        private static readonly CtxReadDelegate<double[]> ReadDoubles = SerializersEx.Array<double>((_, r) => r.ReadDouble());
+        private static readonly CtxWriteDelegate<double[]> WriteDoubles = SerializersEx.Array<double>((_, w, v) => w.Write(v));
     }
 
     public static class SerializersEx
