@@ -152,11 +152,13 @@ namespace ReSharperPlugin.NCrunchForRider
             ServiceLocator.Get<SharedMemoryLogBuffer>().RegisterListener(new RiderLoggerListener((verbosity, message) =>
             {
                 LoggingLevel logLevel;
-                // Engine verbosity levels are mapped one step down onto IDE levels, and Warning
-                // and Critical both become INFO. Any unknown value becomes ERROR.
+                // Engine verbosity levels are mapped one step down onto IDE levels, so Debug and
+                // Verbose both become TRACE, and Warning and Critical both become INFO. Any unknown
+                // value becomes ERROR.
                 switch (verbosity)
                 {
                     case LogVerbosity.Debug:
+                    case LogVerbosity.Verbose:
                         logLevel = LoggingLevel.TRACE;
                         break;
                     case LogVerbosity.Informational:

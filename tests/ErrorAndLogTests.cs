@@ -18,7 +18,7 @@ namespace ReSharperPlugin.NCrunchForRider.Tests
         [InlineData(LogVerbosity.Informational, "VERBOSE")]
         [InlineData(LogVerbosity.Warning, "INFO")]
         [InlineData(LogVerbosity.Critical, "INFO")]
-        [InlineData(LogVerbosity.Verbose, "ERROR")]
+        [InlineData(LogVerbosity.Verbose, "TRACE")]
         public void EngineLogLinesReachTheIdeLogAtTheMappedLevelWithoutTheirLineBreak(LogVerbosity verbosity, string level)
         {
             _ = TestIde.FirstSolution;
