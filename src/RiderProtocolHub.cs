@@ -70,10 +70,12 @@ namespace ReSharperPlugin.NCrunchForRider
             RiderSolutionToolset riderSolutionToolset)
         {
             // Start may run again, for example for a new solution. The previous hub's EventRouter
-            // subscriptions are dropped first so events are not relayed twice.
+            // subscriptions are dropped first so events are not relayed twice; that drops its
+            // colour confirmation too, so its theme timer is stopped here instead.
             if (_instance != null)
             {
                 EventRouter.UnsubscribeInstanceFromAll(_instance);
+                _instance._themeTimer.Stop();
             }
             _instance = new RiderProtocolHub(model, lifetime, solution, changeManager, riderSolutionToolset);
         }

@@ -48,5 +48,20 @@ namespace ReSharperPlugin.NCrunchForRider.Tests
             ide.Frontend.UpdateRiderThemeInfo.Fire(new RiderThemeInfo(0x333333, 0x444444));
             Assert.Contains(new VsColorSchemeChangedEvent(new LightweightColor(0x333333), new LightweightColor(0x444444)), engine.Events);
         }
+
+        [Fact]
+        public void AnUnconfirmedThemeIsNoLongerSentOnceANewSolutionStartsAnotherHub()
+        {
+            using var engine = new TestEngine();
+            using var first = TestIde.OpenWithoutEngine();
+            var theme = new VsColorSchemeChangedEvent(new LightweightColor(0x555555), new LightweightColor(0x666666));
+            first.Frontend.UpdateRiderThemeInfo.Fire(new RiderThemeInfo(0x555555, 0x666666));
+
+            using var second = TestIde.OpenWithoutEngine();
+            var sentBeforeTheSecondHub = engine.Events.Count(theme.Equals);
+            Thread.Sleep(2200);
+
+            Assert.Equal(sentBeforeTheSecondHub, engine.Events.Count(theme.Equals));
+        }
     }
 }
