@@ -11,10 +11,10 @@ namespace ReSharperPlugin.NCrunchForRider
     public static BuildEngineId GetBuildEngine(this IBuildTool buildTool)
     {
       if (buildTool == null)
-        return (BuildEngineId) null;
+        return null;
       // A build tool launched through dotnet is identified by its executable path, and any other
       // by its major version number.
-      return buildTool.UseDotNetCoreForLaunch ? new BuildEngineId(FilePath.FromAbsoluteOrRelativePath(buildTool.ExePath.FullPath, (DirectoryPath) null)) : new BuildEngineId((IDEVersion) buildTool.Version.Major);
+      return buildTool.UseDotNetCoreForLaunch ? new BuildEngineId(FilePath.FromAbsoluteOrRelativePath(buildTool.ExePath.FullPath, null)) : new BuildEngineId((IDEVersion) buildTool.Version.Major);
     }
   }
 }
