@@ -30,7 +30,7 @@ namespace ReSharperPlugin.NCrunchForRider
     {
         private readonly RiderRemoteBootstrap _remoteEngine;
         private static bool _ideServicesInitialised;
-        private static bool _ridershuttingDown;
+        private static bool _riderShuttingDown;
 
         public NCrunchForRider(ILogger logger, ISolution solution, Lifetime lifetime, ChangeManager changeManager, RiderSolutionToolset toolset)
         {
@@ -76,7 +76,7 @@ namespace ReSharperPlugin.NCrunchForRider
                 {
                     // The engine exits when the IDE shuts down, so an exit is reported as
                     // unexpected only if the lifetime has not ended.
-                    if (!_ridershuttingDown)
+                    if (!_riderShuttingDown)
                     {
                         writeExceptionToRider(solution,
                             "The NCrunch engine has terminated unexpectedly, please restart the IDE. If the problem reoccurs please submit a bug report.", "NCrunch engine terminated");
@@ -137,7 +137,7 @@ namespace ReSharperPlugin.NCrunchForRider
         {
             try
             {
-                _ridershuttingDown = true;
+                _riderShuttingDown = true;
                 // This can run when the constructor returned before the engine started, so any
                 // exception here is ignored.
                 _remoteEngine.Shutdown();
